@@ -39,6 +39,12 @@ public class GameLoopState : MonoBehaviour {
 
             case enumGameLoopState.GAME_LOOP_RENDER_MENU:
                 {
+                    // A click fades the menu to dark; DESTROY_MENU then loads the level.
+                    if (Input.GetMouseButtonDown(0))
+                    {
+                        ScreenFader.instance.SetFadeIn();
+                        en_GameLoopState = enumGameLoopState.GAME_LOOP_DESTROY_MENU;
+                    }
                 }
                 break;
 

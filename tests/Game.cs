@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
@@ -82,10 +83,27 @@ static class Game
 		return (T)t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target is Type ? null : target);
 	}
 
-	/// <summary>A new start of the program: PlayerPrefs read again from their file and ProFile loaded anew.</summary>
+	/// <summary>What a new start of the program loads: PlayerPrefs read again from their file into ProFile.</summary>
 	public static void Restart()
 	{
 		PlayerPrefs.Reload();
-		typeof(ProFile).TypeInitializer.Invoke(null, null);
+		ProFile.LoadProFile();
+	}
+
+	/// <summary>Runs the example program on its own, with its own PlayerPrefs file; returns what it printed.</summary>
+	public static string Example(string input, string prefs)
+	{
+		ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Example.dll") + "\"");
+		start.RedirectStandardInput = true;
+		start.RedirectStandardOutput = true;
+		start.Environment["UNITY_PLAYERPREFS"] = prefs;
+		using (Process p = Process.Start(start))
+		{
+			p.StandardInput.Write(input);
+			p.StandardInput.Close();
+			string sOut = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return sOut;
+		}
 	}
 }

@@ -128,6 +128,7 @@ public class RunTests
 	[Fact]
 	public void CoinsCountDoubledUnderTheCoinBonusAndTurnAsThePlayerNears()
 	{
+		ProFile.str_PlayerData.CoinXTimeBoost = 0;
 		Game.Run();
 		GameObject coin = Game.Pool(enumItemId.ITEMS_COIN, 5);
 		Quaternion qStart = coin.transform.rotation;
@@ -184,6 +185,8 @@ public class RunTests
 	[Fact]
 	public void PowerUpShowsItsBarAndHidesItWhenItsTimeRunsOut()
 	{
+		ProFile.str_PlayerData.MagnetTimeBoost = 0;
+		ProFile.str_PlayerData.DoubleJumpTimeBoost = 0;
 		Game.Run();
 		GameObject magnetBar = GameBarManager.instance.Magnet;
 		Game.Touch(Player, Game.Pool(enumItemId.BONUS_MAGNET));

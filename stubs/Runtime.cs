@@ -23,16 +23,11 @@ namespace UnityEngine
 	{
 		None = 0,
 		Tab = 9,
-		Return = 13,
-		Escape = 27,
-		Space = 32,
 		UpArrow = 273,
 		DownArrow = 274,
 		RightArrow = 275,
 		LeftArrow = 276,
 		Mouse0 = 323,
-		Mouse1 = 324,
-		Mouse2 = 325,
 	}
 
 	/// <summary>The host says which keys and mouse buttons are down in a frame.</summary>
@@ -120,7 +115,6 @@ namespace UnityEngine
 		public static void Reload() { m_Values = null; }
 
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteAll() { Values.Clear(); }
 
 		public static int GetInt(string key) { return Values.TryGetValue(key, out object v) && v is int i ? i : 0; }
 		public static float GetFloat(string key) { return Values.TryGetValue(key, out object v) && v is float f ? f : 0f; }

@@ -56,6 +56,7 @@ public class LevelTests
 	[Fact]
 	public void SetPiecesStandOnTheirTilesAndResetsClearTheLevel()
 	{
+		ProFile.str_PlayerData.iMooShineDeviceParts = 0;
 		Game.Level();
 		bool bBarn = false, bCanyon = false, bShed = false;
 		for (int i = 2; i < 80 && !(bBarn && bCanyon && bShed); i++)

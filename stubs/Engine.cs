@@ -13,7 +13,7 @@ namespace UnityEngine
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<KeyValuePair<float, Object>> destroys = new List<KeyValuePair<float, Object>>();
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
 		static int iBuildDepth;
 		static string sPendingScene;
 
@@ -88,7 +88,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour s in scripts)
 				if (s.started && Runs(s)) Call(s, "Update", null);
-			foreach (MonoBehaviour s in Scripts())
+			foreach (MonoBehaviour s in scripts)
 			{
 				foreach (Coroutine co in s.coroutines.ToArray())
 					if (co.iStartFrame != Time.frameCount) Resume(co);
@@ -96,7 +96,7 @@ namespace UnityEngine
 			}
 			foreach (GameObject go in LiveObjects())
 				if (go.activeInHierarchy && go.animation != null && go.animation.enabled) go.animation.Advance(Time.deltaTime);
-			foreach (MonoBehaviour s in Scripts())
+			foreach (MonoBehaviour s in scripts)
 				if (s.started && Runs(s)) Call(s, "OnGUI", null);
 			foreach (KeyValuePair<float, Object> d in destroys.ToArray())
 				if (d.Key <= Time.time)
@@ -169,7 +169,6 @@ namespace UnityEngine
 
 		internal static void Resume(Coroutine co)
 		{
-			co.iStartFrame = co.iStartFrame < 0 ? Time.frameCount : co.iStartFrame;
 			while (!co.done && Time.time >= co.fWaitUntil)
 			{
 				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy)
@@ -205,8 +204,8 @@ namespace UnityEngine
 		/// <summary>Calls the named method, private ones too, with no argument or with one.</summary>
 		internal static void Call(Component c, string methodName, object value)
 		{
-			string sKey = c.GetType().FullName + "." + methodName + "/" + (value == null ? "" : value.GetType().FullName);
-			if (!methods.TryGetValue(sKey, out MethodInfo m))
+			(Type, string, Type) key = (c.GetType(), methodName, value == null ? null : value.GetType());
+			if (!methods.TryGetValue(key, out MethodInfo m))
 			{
 				for (Type t = c.GetType(); m == null && t != null; t = t.BaseType)
 					foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
@@ -217,7 +216,7 @@ namespace UnityEngine
 							if (m == null || p.Length == 1) m = mi;
 						}
 					}
-				methods[sKey] = m;
+				methods[key] = m;
 			}
 			if (m == null) return;
 			try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
@@ -308,7 +307,7 @@ namespace UnityEngine
 		{
 			for (Type t = src.GetType(); t != typeof(Component) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsNotSerialized && !f.IsInitOnly)
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly)
 						f.SetValue(dst, CopyValue(f.GetValue(src), map));
 		}
 

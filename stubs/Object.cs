@@ -172,7 +172,7 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal float fWaitUntil;
-		internal int iStartFrame = -1;
+		internal readonly int iStartFrame = Time.frameCount;
 		internal bool done;
 
 		internal Coroutine(MonoBehaviour owner, IEnumerator routine)

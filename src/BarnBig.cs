@@ -9,7 +9,7 @@ public class BarnBig : MonoBehaviour {
 
 	public GameObject[] RopeSack;
 
-	void Start () 
+	void Awake () 
 	{
 		iNumRopeSack = 1;
 		for(int i = 0; i < 6; i++)

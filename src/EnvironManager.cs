@@ -140,9 +140,9 @@ public class EnvironManager : MonoBehaviour {
                 if(mItemCatalog[i].iLinkLandPatch[jP]==iCurentPatch){
                     if(mItemCatalog[i].m_ItemArray[jP].GetComponent<Items>().itemRotate!=null){
                         mItemCatalog[i].m_ItemArray[jP].GetComponent<Items>().itemRotate.Reset();
-                        if(mItemCatalog[i].m_ItemArray[jP].GetComponent<Items>().m_ItemMove!=null){
-                            mItemCatalog[i].m_ItemArray[jP].GetComponent<Items>().m_ItemMove.MoveDiable();
-                        }
+                    }
+                    if(mItemCatalog[i].m_ItemArray[jP].GetComponent<Items>().m_ItemMove!=null){
+                        mItemCatalog[i].m_ItemArray[jP].GetComponent<Items>().m_ItemMove.MoveDiable();
                     }
                     // Unlinking returns the instance to the pool that GetFreeItem searches.
                     mItemCatalog[i].iLinkLandPatch[jP]=0;
@@ -167,9 +167,9 @@ public class EnvironManager : MonoBehaviour {
                     mItemCatalog[i].iLinkLandPatch[j]=0;
                     if(mItemCatalog[i].m_ItemArray[j].GetComponent<Items>().itemRotate!=null){
                         mItemCatalog[i].m_ItemArray[j].GetComponent<Items>().itemRotate.Reset();
-                        if(mItemCatalog[i].m_ItemArray[j].GetComponent<Items>().m_ItemMove!=null){
-                            mItemCatalog[i].m_ItemArray[j].GetComponent<Items>().m_ItemMove.MoveDiable();
-                        }
+                    }
+                    if(mItemCatalog[i].m_ItemArray[j].GetComponent<Items>().m_ItemMove!=null){
+                        mItemCatalog[i].m_ItemArray[j].GetComponent<Items>().m_ItemMove.MoveDiable();
                     }
                     mItemCatalog[i].m_ItemArray[j].SetActive(false);
                     mItemCatalog[i].m_ItemArray[j].transform.position=v3Push;

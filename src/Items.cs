@@ -260,6 +260,7 @@ public class Items : MonoBehaviour {
 			transform.position = Vector3.Lerp(transform.position, targetObj.transform.position, GameAttribute.gameAttribute.speed * 1.5f * Time.smoothDeltaTime);
 			if(Vector3.Distance(transform.position, targetObj.transform.position) < 0.6f){
 				isLoop = false;
+				Reset();
 				HitCoin();
 			}
 			yield return 0;

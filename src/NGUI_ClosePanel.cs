@@ -21,7 +21,8 @@ public class NGUI_ClosePanel : MonoBehaviour {
 		case enumOpenPanel.PANEL_SELECT_NONE:    
 			break;
 		case enumOpenPanel.PANEL_SELECT_OPTIONS: 
-			// Options only changes profile data, so only the profile is saved.
+			// Options change the profile and the player's speed limit, so both are saved.
+			ProFile.SaveCurentPlayer();
 			ProFile.SaveProFile();
 			break;
 			

@@ -67,9 +67,8 @@ public class NGUI_MarketBotton : MonoBehaviour
 			case enumBuyChange.BUY_5_BOTTLE_MOONSHINE:
 			
 			
-			// Coins must be strictly greater than the cost, so 100 coins cannot buy a 100-coin
-			// item.
-			if(ProFile.str_PlayerData.iCoins > iItemsCost)
+			// Coins equal to the cost are enough, so 100 coins buy a 100-coin item.
+			if(ProFile.str_PlayerData.iCoins >= iItemsCost)
 				{
 		            ProFile.str_PlayerData.iCoins -= iItemsCost;
 				    ProFile.str_PlayerData.iKeyRedemption += 5;
@@ -79,7 +78,7 @@ public class NGUI_MarketBotton : MonoBehaviour
 			
 			case enumBuyChange.BOOST_SCORES_BONUS:
 			// Boost purchases stop once the level reaches 5, which keeps the slider at or below 1.
-			if((ProFile.str_PlayerData.iCoins > iItemsCost)&&(ProFile.str_PlayerData.ScoresXTimeBoost<5))
+			if((ProFile.str_PlayerData.iCoins >= iItemsCost)&&(ProFile.str_PlayerData.ScoresXTimeBoost<5))
 				{
 		            ProFile.str_PlayerData.iCoins -= iItemsCost;
 					ProFile.str_PlayerData.ScoresXTimeBoost ++;
@@ -93,7 +92,7 @@ public class NGUI_MarketBotton : MonoBehaviour
 		    break;
 			
 		    case enumBuyChange.BOOST_COINS_BONUS:
-			if((ProFile.str_PlayerData.iCoins > iItemsCost)&&(ProFile.str_PlayerData.CoinXTimeBoost<5))
+			if((ProFile.str_PlayerData.iCoins >= iItemsCost)&&(ProFile.str_PlayerData.CoinXTimeBoost<5))
 				{
 		            ProFile.str_PlayerData.iCoins -= iItemsCost;
 					ProFile.str_PlayerData.CoinXTimeBoost ++;
@@ -107,7 +106,7 @@ public class NGUI_MarketBotton : MonoBehaviour
 		    break;
 			
 			case enumBuyChange.BOOST_DOUBLE_JUMP_BONUS:
-			if((ProFile.str_PlayerData.iCoins > iItemsCost)&&(ProFile.str_PlayerData.DoubleJumpTimeBoost<5))
+			if((ProFile.str_PlayerData.iCoins >= iItemsCost)&&(ProFile.str_PlayerData.DoubleJumpTimeBoost<5))
 				{
 		            ProFile.str_PlayerData.iCoins -= iItemsCost;
 					ProFile.str_PlayerData.DoubleJumpTimeBoost ++;
@@ -120,7 +119,7 @@ public class NGUI_MarketBotton : MonoBehaviour
 		    break;
 			
 			case enumBuyChange.BOOST_MAGNET_BONUS:
-			if((ProFile.str_PlayerData.iCoins > iItemsCost)&&(ProFile.str_PlayerData.MagnetTimeBoost<5))
+			if((ProFile.str_PlayerData.iCoins >= iItemsCost)&&(ProFile.str_PlayerData.MagnetTimeBoost<5))
 				{
 		            ProFile.str_PlayerData.iCoins -= iItemsCost;
 					ProFile.str_PlayerData.MagnetTimeBoost++;

@@ -68,14 +68,16 @@ public class NGUI_PanelMenuResults : MonoBehaviour {
                     fCoinIteratorTime = 0f;
                     iCurentCoin += iCoinIterator;
                     // Every coin counted adds 10 points, so the final score is the run score plus
-                    // ten per coin, with whatever overshoot the last step adds.
+                    // ten per coin.
                     iCurentScore += iCoinIterator * 10;
 
-                    // Counting stops once it passes the real coin total; the label is clamped to
-                    // that total and the profile is credited and saved only here.
+                    // Counting stops once it passes the real coin total; the label and the score are
+                    // clamped to that total and the profile is credited and saved only here.
                     if (iCurentCoin > GameAttribute.gameAttribute.coin)
                     {
                         iCurentCoin = GameAttribute.gameAttribute.coin;
+                        iCurentScore = GameAttribute.gameAttribute.iScores + (iCurentCoin * 10);
+                        CoinLabel.text = iCurentCoin.ToString();
                         iScenarioStep = 9;
 
                         if (iCurentScore > ProFile.str_PlayerData.iScoress)

@@ -506,10 +506,6 @@ public static class ProFile
 			w.Write(str_ProFileData.strPlayerData[i].iUseSpeedLimit);
 			//--
 			w.Write(str_ProFileData.strPlayerData[i].iCurentLevel);
-			// The file format always stores zero for the score, and this line also clears the
-			// in-memory score of that slot, so whatever was held before a file save is gone
-			// afterwards.
-			str_ProFileData.strPlayerData[i].iScoress = 0; 
 			w.Write(str_ProFileData.strPlayerData[i].iScoress);
 			w.Write(str_ProFileData.strPlayerData[i].iSpeedScoress);
 			//--

@@ -67,6 +67,7 @@ public class LevelTests
 			int iBarnTile = catalog[(int)enumItemId.ITEMS_AMBAR].iLinkLandPatch[0];
 			if (iBarnTile != 0)
 			{
+				if (!bBarn) Assert.Single(Game.Pool(enumItemId.ITEMS_AMBAR).GetComponent<BarnBig>().RopeSack, s => s.activeSelf);
 				bBarn = true;
 				Assert.Contains(iBarnTile, new[] { 3, 4 });
 				Assert.Equal(EnvironManager.instace.m_LandPatch[iBarnTile].transform.position.z + 10f, Game.Pool(enumItemId.ITEMS_AMBAR).transform.position.z);
@@ -88,10 +89,18 @@ public class LevelTests
 		Assert.Empty(Engine.exceptions);
 
 		float fZ = Player.transform.position.z;
+		GameObject roll = Game.Pool(enumItemId.ITEMS_STRAW_ROLL);
+		roll.SetActive(true);
+		roll.transform.position = new Vector3(2f, 0f, fZ + 5f);
+		roll.GetComponent<StrawRoll>().MoveEnable();
 		GameAttribute.gameAttribute.ResetInCurentPosition();
 		foreach (ItemCatalog entry in EnvironManager.instace.mItemCatalog)
 			for (int j = 0; j < entry.iNumCurentItems; j++)
 				if (entry.m_ItemArray[j].activeSelf) Assert.True(entry.m_ItemArray[j].transform.position.z >= fZ + 15f);
+		roll.SetActive(true);
+		roll.transform.position = new Vector3(2f, 0f, fZ + 100f);
+		Engine.Frame();
+		Assert.Equal(fZ + 100f, roll.transform.position.z);
 
 		GameAttribute.gameAttribute.Reset();
 		Assert.Equal(0f, Player.transform.position.z);

@@ -51,33 +51,33 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void MarketSellsBottlesAndBoostsUpToLevelFiveForMoreCoinsThanTheCost()
+	public void MarketSellsBottlesAndBoostsUpToLevelFiveForAtLeastTheCost()
 	{
 		Game.Level();
-		ProFile.str_PlayerData.iCoins = 500;
+		ProFile.str_PlayerData.iCoins = 499;
 		ProFile.str_PlayerData.iKeyRedemption = 1;
 		ProFile.str_PlayerData.MagnetTimeBoost = 0;
 		Game.Click("MarketButton");
-		Assert.Equal("500", Label("MarketCoins").text);
+		Assert.Equal("499", Label("MarketCoins").text);
 		Assert.Equal("500", Label("BuyBottlesCost").text);
 		Game.Click("BuyBottles");
 		Assert.Equal(1, ProFile.str_PlayerData.iKeyRedemption);
-		ProFile.str_PlayerData.iCoins = 501;
+		ProFile.str_PlayerData.iCoins = 500;
 		Game.Click("BuyBottles");
 		Assert.Equal(6, ProFile.str_PlayerData.iKeyRedemption);
-		Assert.Equal("1", Label("MarketCoins").text);
+		Assert.Equal("0", Label("MarketCoins").text);
 		Assert.Equal("6", Label("MarketKeys").text);
 
 		UISlider slider = GameObject.Find("BoostMagnetSlider").GetComponent<UISlider>();
 		Assert.Equal(1f / 6f, slider.value, 4);
-		ProFile.str_PlayerData.iCoins = 10000;
+		ProFile.str_PlayerData.iCoins = 5000;
 		for (int i = 0; i < 6; i++) Game.Click("BoostMagnet");
 		Assert.Equal(5, ProFile.str_PlayerData.MagnetTimeBoost);
-		Assert.Equal(5000, ProFile.str_PlayerData.iCoins);
+		Assert.Equal(0, ProFile.str_PlayerData.iCoins);
 		Assert.Equal(1f, slider.value, 4);
 		Game.Click("Buy5000Coins");
 		Game.Click("Buy10000Coins");
-		Assert.Equal(5000, ProFile.str_PlayerData.iCoins);
+		Assert.Equal(0, ProFile.str_PlayerData.iCoins);
 
 		GameAttribute.gameAttribute.isPlaying = true;
 		Game.Touch(Controller.instace.gameObject, Game.Pool(enumItemId.BONUS_MAGNET));

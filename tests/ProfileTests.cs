@@ -54,8 +54,7 @@ public class ProfileTests
 		Assert.Equal(77, ProFile.str_PlayerData.iCoins);
 		Assert.Equal(7, ProFile.str_PlayerData.iItemCollectParts_07);
 		Assert.Equal("Filed", ProFile.str_PlayerData.sPlayerName);
-		// The file format stores no score.
-		Assert.Equal(0, ProFile.str_PlayerData.iScoress);
+		Assert.Equal(500, ProFile.str_PlayerData.iScoress);
 	}
 
 	[Fact]

@@ -213,6 +213,7 @@ public class RunTests
 		Game.Touch(GameObject.Find("MagnetTrigger"), coin);
 		Engine.Run(1f);
 		Assert.Equal(1, Attribute.coin);
+		Assert.False(coin.activeSelf);
 
 		int iKeys = ProFile.str_PlayerData.iKeyRedemption, iCorn = ProFile.str_PlayerData.BonusCorn;
 		Game.Touch(Player, Game.Pool(enumItemId.BONUS_BOTTLE));
@@ -289,32 +290,32 @@ public class RunTests
 		ProFile.str_PlayerData.iSpeedScoress = 0;
 		ProFile.str_PlayerData.iCoins = 10;
 		Engine.Run(2f);
-		Attribute.coin = 20;
+		Attribute.coin = 21;
 		Attribute.life = 0;
 		Engine.Run(3.2f);
 		Assert.Null(GameObject.Find("ContinuePanel"));
 		Assert.NotNull(GameObject.Find("ResultsPanel"));
-		int iScore = Attribute.iScores + 11 * 2 * 10;
+		int iScore = Attribute.iScores + 21 * 10;
 		Engine.Run(1.5f);
 		Assert.Equal("MUSIK_MENU", Music.instance.MusicSource.clip.name);
-		Assert.Equal("20", GameObject.Find("ResultCoin").GetComponent<UILabel>().text);
+		Assert.Equal("21", GameObject.Find("ResultCoin").GetComponent<UILabel>().text);
 		Assert.Equal(iScore.ToString(), GameObject.Find("ResultScore").GetComponent<UILabel>().text);
 		Assert.Equal(iScore.ToString(), GameObject.Find("ResultTopScore").GetComponent<UILabel>().text);
 		Assert.Equal(iScore.ToString(), GameBarManager.instance.TopScoresLabel.text);
-		Assert.Equal(30, ProFile.str_PlayerData.iCoins);
+		Assert.Equal(31, ProFile.str_PlayerData.iCoins);
 		Assert.Equal((int)((Attribute.speed + 0.01f) * 10f), ProFile.str_PlayerData.iSpeedScoress);
 		Engine.Run(2f);
 		Assert.Equal(1f, GameObject.Find("ResultNewSpeedRecord").GetComponent<UILabel>().alpha);
 		PlayerPrefs.Reload();
 		Assert.Equal(iScore, PlayerPrefs.GetInt("Ad_iScoress"));
-		Assert.Equal(30, PlayerPrefs.GetInt("Ad_iCoins"));
+		Assert.Equal(31, PlayerPrefs.GetInt("Ad_iCoins"));
 
 		Game.Click("RestartButton");
 		Assert.Equal(0, Attribute.coin);
 		Assert.Equal(0f, Attribute.distance);
 		Assert.Equal(0f, Player.transform.position.z);
 		Assert.Equal(Attribute.starterSpeed, Attribute.speed);
-		Assert.Equal(30, ProFile.str_PlayerData.iCoins);
+		Assert.Equal(31, ProFile.str_PlayerData.iCoins);
 		Engine.Frame();
 		Assert.Equal(enumDaddyState.DADDY_START_CATCH, InhabitantsManager.instace.en_DaddyState);
 		Assert.NotNull(GameObject.Find("HudPanel"));

@@ -1,8 +1,11 @@
 // The example host: it does the engine's part for the game. It registers the scene builders,
 // loads the first scene and runs the frame loop at a fixed frame length, reading one command a
 // line from standard input: a key name (a KeyCode, Mouse0 for the mouse button) pressed for one
-// frame, "click NAME" (OnClick sent to that object), "wait SECONDS" or "quit".
+// frame, "click NAME" (OnClick sent to that object), "set NAME VALUE" (the slider or toggle of
+// that object moved), "wait SECONDS" or "quit". After each command it shows the screen: the open
+// panels, and the shown labels, sliders and toggles whose text or value changed.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using UnityEngine;
 
@@ -10,6 +13,7 @@ static class Program
 {
 	static float fClock;
 	static float fNextPrint = 1f;
+	static Dictionary<Component, string> m_Shown = new Dictionary<Component, string>();
 
 	static void Main()
 	{
@@ -30,6 +34,14 @@ static class Program
 				if (target == null) Console.WriteLine("no active object named " + (part.Length > 1 ? part[1] : ""));
 				else target.SendMessage("OnClick");
 			}
+			else if (part[0] == "set")
+			{
+				string[] arg = part.Length > 1 ? part[1].Split(' ', 2) : new[] { "" };
+				GameObject target = GameObject.Find(arg[0]);
+				if (target != null && arg.Length > 1 && target.GetComponent<UISlider>() != null) target.GetComponent<UISlider>().value = float.Parse(arg[1], CultureInfo.InvariantCulture);
+				else if (target != null && arg.Length > 1 && target.GetComponent<UIToggle>() != null) target.GetComponent<UIToggle>().value = bool.Parse(arg[1]);
+				else Console.WriteLine("no active slider or toggle named " + arg[0]);
+			}
 			else if (Enum.TryParse(part[0], out KeyCode key)) Input.Press(key);
 			else
 			{
@@ -37,7 +49,28 @@ static class Program
 				continue;
 			}
 			for (int i = 0; i < iFrames && !Engine.quit; i++) Step();
+			ShowScreen();
 		}
+	}
+
+	static void ShowScreen()
+	{
+		List<string> panels = new List<string>();
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("InGameMenu")) panels.Add(go.name);
+		Console.WriteLine("panels: " + string.Join(" ", panels));
+		Dictionary<Component, string> shown = new Dictionary<Component, string>();
+		List<string> changed = new List<string>();
+		foreach (MonoBehaviour widget in UnityEngine.Object.FindObjectsOfType(typeof(MonoBehaviour)))
+		{
+			string sText = widget is UILabel label && label.enabled && label.alpha > 0f ? label.text
+				: widget is UISlider slider ? slider.value.ToString("0.##", CultureInfo.InvariantCulture)
+				: widget is UIToggle toggle ? toggle.value.ToString() : null;
+			if (sText == null) continue;
+			shown[widget] = sText;
+			if (!m_Shown.TryGetValue(widget, out string sOld) || sOld != sText) changed.Add(widget.name + "=" + sText);
+		}
+		m_Shown = shown;
+		if (changed.Count > 0) Console.WriteLine("labels: " + string.Join("; ", changed));
 	}
 
 	static void Step()

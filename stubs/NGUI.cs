@@ -12,25 +12,47 @@ public class UILabel : MonoBehaviour
 
 public class UISprite : MonoBehaviour { }
 
+/// <summary>A change of value tells the script on the same object through OnValueChange.</summary>
 public class UISlider : MonoBehaviour
 {
-	public float value;
+	float m_Value;
+
+	public float value
+	{
+		get { return m_Value; }
+		set
+		{
+			if (m_Value == value) return;
+			m_Value = value;
+			SendMessage("OnValueChange");
+		}
+	}
 }
 
+/// <summary>A change of value tells the script on the same object through OnValueChange.</summary>
 public class UIToggle : MonoBehaviour
 {
-	public bool value;
+	bool m_Value;
+
+	public bool value
+	{
+		get { return m_Value; }
+		set
+		{
+			if (m_Value == value) return;
+			m_Value = value;
+			SendMessage("OnValueChange");
+		}
+	}
 }
 
 public static class NGUITools
 {
 	public static float soundVolume = 1f;
 
-	/// <summary>Sets the object and all its children active or inactive; a missing object is passed over.</summary>
+	/// <summary>Sets the object active or inactive; its children keep their own state; a missing object is passed over.</summary>
 	public static void SetActive(GameObject go, bool state)
 	{
-		if (go == null) return;
-		foreach (Transform child in go.transform) SetActive(child.gameObject, state);
-		go.SetActive(state);
+		if (go != null) go.SetActive(state);
 	}
 }

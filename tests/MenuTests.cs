@@ -116,6 +116,11 @@ public class MenuTests
 		Game.Click("CharactersClose");
 		Assert.Null(GameObject.Find("Character_01"));
 		Assert.NotNull(GameObject.Find("Character_02"));
+		Game.Click("CharactersButton");
+		Assert.Null(GameObject.Find("CharacterPreview_01"));
+		Assert.NotNull(GameObject.Find("CharacterPreview_02"));
+		Assert.Null(GameObject.Find("CostBlock"));
+		Game.Click("CharactersClose");
 
 		Game.Click("ChangePlayer");
 		Assert.Equal(0, ProFile.str_PlayerData.iCurentCharacters);
@@ -160,28 +165,27 @@ public class MenuTests
 	[Fact]
 	public void OptionsApplyTheVolumesAtOnceAndKeepTheSpeedLimit()
 	{
-		ProFile.str_PlayerData.iUseSpeedLimit = 1;
+		ProFile.str_PlayerData.iUseSpeedLimit = 0;
 		Game.Level();
 		Game.Click("OptionsButton");
-		Assert.True(GameObject.Find("SpeedLimit").GetComponent<UIToggle>().value);
-		GameObject sound = GameObject.Find("SoundVolume");
-		sound.GetComponent<UISlider>().value = 0.8f;
-		sound.SendMessage("OnValueChange");
+		Assert.False(GameObject.Find("SpeedLimit").GetComponent<UIToggle>().value);
+		GameObject.Find("SoundVolume").GetComponent<UISlider>().value = 0.8f;
 		Assert.Equal(0.8, ProFile.str_ProFileData.OPTONS_dSoundVol, 5);
 		Assert.Equal(0.8f, NGUITools.soundVolume, 5);
 		SoundManager.instance.PlaySound(enumSoundType.SOUND_COINS);
 		Assert.Equal(0.8f, AudioSource.lastVolumeAtPoint, 5);
 		Assert.Equal("SOUND_COINS", AudioSource.lastClipAtPoint.name);
 
-		GameObject music = GameObject.Find("MusicVolume");
-		music.GetComponent<UISlider>().value = 0.4f;
-		music.SendMessage("OnValueChange");
+		GameObject.Find("MusicVolume").GetComponent<UISlider>().value = 0.4f;
 		Assert.Equal(0.4f, Music.instance.MusicSource.volume, 5);
 		Assert.Equal(0.4, ProFile.str_ProFileData.OPTONS_dMusicVol, 5);
 
-		GameObject toggle = GameObject.Find("SpeedLimit");
-		toggle.GetComponent<UIToggle>().value = false;
-		toggle.SendMessage("OnValueChange");
-		Assert.Equal(0, ProFile.str_PlayerData.iUseSpeedLimit);
+		GameObject.Find("SpeedLimit").GetComponent<UIToggle>().value = true;
+		Assert.Equal(1, ProFile.str_PlayerData.iUseSpeedLimit);
+		Game.Click("OptionsClose");
+		ProFile.str_PlayerData.iUseSpeedLimit = 0;
+		Game.Restart();
+		Assert.Equal(1, ProFile.str_PlayerData.iUseSpeedLimit);
+		Assert.Equal(0.8, ProFile.str_ProFileData.OPTONS_dSoundVol, 5);
 	}
 }

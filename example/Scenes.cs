@@ -41,6 +41,13 @@ public static class Scenes
 		return Make(name, parent).AddComponent<T>();
 	}
 
+	// The collider box standing on the object's origin, its centre fAhead units forward.
+	static void Box(Collider box, float width, float height, float depth, float fAhead = 0f)
+	{
+		box.center = new Vector3(0f, height / 2f, fAhead);
+		box.size = new Vector3(width, height, depth);
+	}
+
 	static AudioClip[] Clips(int count, Func<int, string> name)
 	{
 		AudioClip[] clips = new AudioClip[count];
@@ -76,11 +83,12 @@ public static class Scenes
 		align.screenHeight = 768f;
 	}
 
-	// Prefab of a catalogue item: Items with its type, a collider, and ItemRotate on coins and bonuses.
-	static GameObject Item(string name, enumItemType type, GameObject effect, bool rotate = false)
+	// Prefab of a catalogue item: Items with its type, a lane-wide collider of its height and depth,
+	// and ItemRotate on coins and bonuses.
+	static GameObject Item(string name, enumItemType type, GameObject effect, float height, float depth, bool rotate = false)
 	{
 		GameObject go = Engine.Asset(Make(name, null, "Items"));
-		go.AddComponent<Collider>();
+		Box(go.AddComponent<Collider>(), 2f, height, depth);
 		go.AddComponent<Renderer>();
 		Items items = go.AddComponent<Items>();
 		items.en_ItemType = type;
@@ -108,38 +116,38 @@ public static class Scenes
 	static ItemCatalog[] Catalog(GameObject effect)
 	{
 		ItemCatalog[] c = new ItemCatalog[(int)enumItemId.CANYON_BRIDGE + 1];
-		c[0] = Entry(Item("Blank", enumItemType.Null, effect), 40, 1, 2, 2);
-		c[1] = Entry(Item("Coin", enumItemType.Coin, effect, true), 400, 1, 1, 1);
-		c[2] = Entry(Item("RoadBarrierLow", enumItemType.Obstacle, effect), 20, 2, 3, 3);
-		c[3] = Entry(Item("StrawPack", enumItemType.Obstacle, effect), 20, 2, 3, 3, 1.5f, 1, 2);
-		c[4] = Entry(Item("TrailerFullStraw", enumItemType.Obstacle, effect), 10, 8, 3, 3, 2.5f, 1, 5);
-		c[5] = Entry(Item("RoadBarrierHigh", enumItemType.Obstacle_Roll, effect), 20, 1, 3, 3);
-		c[6] = Entry(Item("TrailerDoubleRamp", enumItemType.Obstacle, effect), 10, 8, 3, 3, 2.5f, 1, 5);
+		c[0] = Entry(Item("Blank", enumItemType.Null, effect, 1f, 1f), 40, 1, 2, 2);
+		c[1] = Entry(Item("Coin", enumItemType.Coin, effect, 1f, 1f, true), 400, 1, 1, 1);
+		c[2] = Entry(Item("RoadBarrierLow", enumItemType.Obstacle, effect, 0.8f, 0.5f), 20, 2, 3, 3);
+		c[3] = Entry(Item("StrawPack", enumItemType.Obstacle, effect, 1f, 1.5f), 20, 2, 3, 3, 1.5f, 1, 2);
+		c[4] = Entry(Item("TrailerFullStraw", enumItemType.Obstacle, effect, 2.5f, 8f), 10, 8, 3, 3, 2.5f, 1, 5);
+		c[5] = Entry(Item("RoadBarrierHigh", enumItemType.Obstacle_Roll, effect, 2.5f, 0.5f), 20, 1, 3, 3);
+		c[6] = Entry(Item("TrailerDoubleRamp", enumItemType.Obstacle, effect, 2.5f, 8f), 10, 8, 3, 3, 2.5f, 1, 5);
 		c[6].iMaxSatInLine = 4;
 		c[6].en_LineSatId = enumItemId.ITEMS_TRAILER_FULL_STRAW;
 
-		GameObject barn = Item("BarnBig", enumItemType.Null, effect);
+		GameObject barn = Item("BarnBig", enumItemType.Null, effect, 6f, 20f);
 		BarnBig barnBig = barn.AddComponent<BarnBig>();
 		barnBig.RopeSack = new GameObject[6];
 		for (int i = 0; i < 6; i++)
 		{
-			GameObject sack = Item("RopeSack_0" + (i + 1), enumItemType.Obstacle_Roll, effect);
+			GameObject sack = Item("RopeSack_0" + (i + 1), enumItemType.Obstacle_Roll, effect, 1f, 1f);
 			sack.transform.parent = barn.transform;
 			sack.transform.localPosition = new Vector3(2f * (i % 3) - 2f, 1.5f, 4f + 2f * i);
 			barnBig.RopeSack[i] = sack;
 		}
 		c[7] = Entry(barn, 1, 20, 0, 0);
 
-		GameObject straw = Item("StrawRoll", enumItemType.Obstacle, effect);
+		GameObject straw = Item("StrawRoll", enumItemType.Obstacle, effect, 1.5f, 1.5f);
 		straw.GetComponent<Items>().m_ItemMove = straw.AddComponent<StrawRoll>();
 		c[8] = Entry(straw, 10, 2, 3, 3);
-		c[9] = Entry(Item("ShedBigFull", enumItemType.Obstacle, effect), 2, 10, 4, 4, 4f);
-		c[10] = Entry(Item("ScaffoldLong", enumItemType.Obstacle, effect), 6, 10, 3, 3, 3f, 1, 6);
+		c[9] = Entry(Item("ShedBigFull", enumItemType.Obstacle, effect, 4f, 10f), 2, 10, 4, 4, 4f);
+		c[10] = Entry(Item("ScaffoldLong", enumItemType.Obstacle, effect, 3f, 10f), 6, 10, 3, 3, 3f, 1, 6);
 		c[10].iMaxSatInLine = 4;
 		c[10].en_LineSatId = enumItemId.ITEMS_SCAFFOLD_SHOT;
-		c[11] = Entry(Item("ScaffoldShot", enumItemType.Obstacle, effect), 12, 3, 1, 1, 3f, 1, 2);
-		c[12] = Entry(Item("ScaffoldShot_2", enumItemType.Obstacle, effect), 6, 3, 1, 1, 3f);
-		c[13] = Entry(Item("ShedBig", enumItemType.Obstacle, effect), 4, 6, 2, 2, 3f);
+		c[11] = Entry(Item("ScaffoldShot", enumItemType.Obstacle, effect, 3f, 3f), 12, 3, 1, 1, 3f, 1, 2);
+		c[12] = Entry(Item("ScaffoldShot_2", enumItemType.Obstacle, effect, 3f, 3f), 6, 3, 1, 1, 3f);
+		c[13] = Entry(Item("ShedBig", enumItemType.Obstacle, effect, 3f, 6f), 4, 6, 2, 2, 3f);
 		c[14] = Entry(null, 0, 1, 0, 0);
 
 		enumItemType[] bonusType = { enumItemType.Item2XJump, enumItemType.ItemMagnet, enumItemType.Item2XScores, enumItemType.Item3XScores,
@@ -149,15 +157,15 @@ public static class Scenes
 			enumBonusSet.BONUS_SET_ITEM_COLLECT, enumBonusSet.BONUS_SET_ITEM_COLLECT, enumBonusSet.BONUS_SET_ITEM_COLLECT };
 		for (int i = 0; i < bonusType.Length; i++)
 		{
-			GameObject bonus = Item(bonusType[i].ToString(), bonusType[i], effect, true);
+			GameObject bonus = Item(bonusType[i].ToString(), bonusType[i], effect, 1f, 1f, true);
 			Make("Shine", bonus).AddComponent<Bonus_Shine>().fEndSize = 1.3f;
 			c[15 + i] = Entry(bonus, 1, 1, 0, 0);
 			c[15 + i].en_BonusSet = bonusSet[i];
 		}
 		c[25] = Entry(null, 0, 1, 0, 0);
-		for (int i = 0; i < 5; i++) c[26 + i] = Entry(Item("MoonShineDevice_0" + (i + 1), enumItemType.MoonShineDevice, effect, true), 1, 1, 0, 0);
-		c[31] = Entry(Item("CanyonScaffoldHigh", enumItemType.Null, effect), 1, 70, 0, 0);
-		c[32] = Entry(Item("CanyonBridge", enumItemType.Null, effect), 6, 10, 0, 0);
+		for (int i = 0; i < 5; i++) c[26 + i] = Entry(Item("MoonShineDevice_0" + (i + 1), enumItemType.MoonShineDevice, effect, 1f, 1f, true), 1, 1, 0, 0);
+		c[31] = Entry(Item("CanyonScaffoldHigh", enumItemType.Null, effect, 8f, 2f), 1, 70, 0, 0);
+		c[32] = Entry(Item("CanyonBridge", enumItemType.Null, effect, 1f, 11f), 6, 10, 0, 0);
 		return c;
 	}
 
@@ -170,10 +178,10 @@ public static class Scenes
 
 		// The player, with the magnet and coin triggers, the camera and the character models.
 		GameObject player = Make("Player", null, "Player");
-		player.AddComponent<CharacterController>();
+		Box(player.AddComponent<CharacterController>(), 1f, 2f, 1f);
 		Animation anim = player.AddComponent<Animation>();
 		GameObject magnet = Make("MagnetTrigger", player);
-		magnet.AddComponent<Collider>();
+		Box(magnet.AddComponent<Collider>(), 6f, 3f, 10f, 4f);
 		magnet.AddComponent<Magnet>();
 		Controller controller = player.AddComponent<Controller>();
 		controller.m_MagnetTrigger = magnet;
@@ -196,7 +204,7 @@ public static class Scenes
 		animations.gameStart = set("GameStart", 1f);
 		GameObject coinTrigger = Make("CoinTrigger", player);
 		coinTrigger.transform.localPosition = new Vector3(0f, 0f, 10f);
-		coinTrigger.AddComponent<Collider>();
+		Box(coinTrigger.AddComponent<Collider>(), 6f, 10f, 1f);
 		coinTrigger.AddComponent<CoinRotation>();
 		GameObject camera = Make("Camera", player);
 		camera.transform.localPosition = new Vector3(0f, 3f, -5f);

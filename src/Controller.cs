@@ -177,9 +177,13 @@ public class Controller : MonoBehaviour {
 		return false;
 	}
 
+	/// <summary>
+	/// Takes the item that the player touches; a coin that the magnet pulls in is counted when it
+	/// arrives, not here.
+	/// </summary>
 	void OnTriggerEnter(Collider col)
 	{
-		if (col.tag == "Items")
+		if (col.tag == "Items" && !col.GetComponent<Items>().useAbsorb)
 		{
 			col.GetComponent<Items>().GetItem();
 		}

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's drawing, audio, animation and physics parts, not Unity itself:
-// each keeps the state the scripts set and read. Nothing is drawn or heard, and there is no
-// collision detection (the host delivers OnTriggerEnter with SendMessage).
+// each keeps the state the scripts set and read. Nothing is drawn or heard. Colliders are boxes
+// that only touch (Engine.cs sends OnTriggerEnter); nothing is pushed apart.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -173,7 +173,21 @@ namespace UnityEngine
 		}
 	}
 
-	public class Collider : Component { }
+	/// <summary>A box: center and size in the object's own space, scaled by its scale; not turned.</summary>
+	public class Collider : Component
+	{
+		public Vector3 center;
+		public Vector3 size = new Vector3(1f, 1f, 1f);
+
+		internal bool Overlaps(Collider other)
+		{
+			Vector3 s = transform.localScale, o = other.transform.localScale;
+			Vector3 d = transform.position - other.transform.position;
+			return Math.Abs(d.x + center.x * s.x - other.center.x * o.x) * 2f < size.x * s.x + other.size.x * o.x
+				&& Math.Abs(d.y + center.y * s.y - other.center.y * o.y) * 2f < size.y * s.y + other.size.y * o.y
+				&& Math.Abs(d.z + center.z * s.z - other.center.z * o.z) * 2f < size.z * s.z + other.size.z * o.z;
+		}
+	}
 
 	/// <summary>Move moves the object and stands it on the ground at y = 0, grounded there.</summary>
 	public class CharacterController : Collider

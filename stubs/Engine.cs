@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's player loop, not Unity itself. The host (the example or a test)
-// registers scene builders and steps frames. A frame runs Start, Update, coroutines, animations,
-// OnGUI and the Destroys that are due; Application.LoadLevel takes effect at its end.
+// registers scene builders and steps frames. A frame runs Start, Update, the trigger step,
+// coroutines, animations, OnGUI and the Destroys that are due; Application.LoadLevel takes effect
+// at its end.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,6 +15,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
 		static readonly List<KeyValuePair<float, Object>> destroys = new List<KeyValuePair<float, Object>>();
 		static readonly Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
+		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		static int iBuildDepth;
 		static string sPendingScene;
 
@@ -63,6 +65,7 @@ namespace UnityEngine
 			exceptions.Clear();
 			sPendingScene = sceneName = null;
 			quit = false;
+			touching.Clear();
 			Time.timeScale = 1f;
 			Time.time = Time.deltaTime = 0f;
 			Input.Reset();
@@ -88,6 +91,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour s in scripts)
 				if (s.started && Runs(s)) Call(s, "Update", null);
+			Triggers();
 			foreach (MonoBehaviour s in scripts)
 			{
 				foreach (Coroutine co in s.coroutines.ToArray())
@@ -112,6 +116,33 @@ namespace UnityEngine
 				sPendingScene = null;
 				LoadScene(sName);
 			}
+		}
+
+		/// <summary>The physics step: each active collider of an object with a CharacterController, or
+		/// of its children, against every other active collider; in the first frame that two boxes
+		/// overlap, and again only after they were apart, OnTriggerEnter goes to both objects.</summary>
+		static void Triggers()
+		{
+			List<Collider> colliders = new List<Collider>();
+			foreach (GameObject go in LiveObjects())
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components)
+						if (c is Collider col) colliders.Add(col);
+			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
+			foreach (Collider body in colliders.FindAll(c => c is CharacterController))
+			{
+				List<GameObject> tree = new List<GameObject>();
+				Collect(body.gameObject, tree);
+				foreach (Collider a in colliders.FindAll(c => tree.Contains(c.gameObject)))
+					foreach (Collider b in colliders)
+						if (!tree.Contains(b.gameObject) && a.gameObject.activeInHierarchy && b.gameObject.activeInHierarchy
+							&& a.Overlaps(b) && now.Add((a, b)) && !touching.Contains((a, b)))
+						{
+							a.gameObject.SendMessage("OnTriggerEnter", b);
+							b.gameObject.SendMessage("OnTriggerEnter", a);
+						}
+			}
+			touching = now;
 		}
 
 		static bool Runs(MonoBehaviour s) { return s.enabled && !s.destroyed && s.gameObject.activeInHierarchy; }

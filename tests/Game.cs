@@ -39,10 +39,19 @@ static class Game
 		Engine.Frame();
 	}
 
-	/// <summary>Taps to play and runs until the father has started the run.</summary>
-	public static void Run()
+	/// <summary>Level_01 as Level() starts it, with no items on the road and no new tiles.</summary>
+	public static void EmptyLevel()
 	{
 		Level();
+		EnvironManager.instace.enabled = false;
+		foreach (ItemCatalog entry in EnvironManager.instace.mItemCatalog)
+			foreach (GameObject item in entry.m_ItemArray) item.SetActive(false);
+	}
+
+	/// <summary>Taps to play on the empty level and runs until the father has started the run.</summary>
+	public static void Run()
+	{
+		EmptyLevel();
 		Click("TapToPlay");
 		for (int i = 0; i < 500 && !GameAttribute.gameAttribute.isPlaying; i++) Engine.Frame();
 		Assert.True(GameAttribute.gameAttribute.isPlaying);
@@ -63,6 +72,15 @@ static class Game
 	{
 		Input.Press(key);
 		Engine.Frame();
+	}
+
+	/// <summary>A pool item placed in the player's lane, fAhead units ahead of him.</summary>
+	public static GameObject Place(enumItemId id, int index, float fAhead)
+	{
+		GameObject item = Pool(id, index);
+		item.transform.position = Controller.instace.transform.position + new Vector3(0f, 0f, fAhead);
+		item.SetActive(true);
+		return item;
 	}
 
 	/// <summary>The engine's OnTriggerEnter, sent to the object that the collider touches.</summary>

@@ -145,17 +145,22 @@ public class PartsTests
 		Assert.Equal(new Vector3(0f, 125f, 0f), logo.transform.localPosition);
 	}
 
+	static string LastStatus(string sOut) { return Array.FindLast(sOut.Split('\n'), l => l.StartsWith("t=")); }
+
 	[Fact]
-	public void ExampleStartsTheRunAsTheReadmeSays()
+	public void ExampleRunsIntoWhatStandsInTheMiddleLaneAndAJumpPlaysOutDifferently()
 	{
-		string sOut = Game.Example("wait 20\nMouse0\nwait 5\nclick TapToPlay\nwait 10\n", Path.Combine(Game.sFolder, "Example.txt"));
-		string[] lines = sOut.Split('\n');
-		Assert.Contains(lines, l => l.Contains("scene=MainMenu"));
-		Assert.Contains(lines, l => l.Contains("scene=Level_01") && l.Contains("daddy=DADDY_IDLE"));
-		string sLast = Array.FindLast(lines, l => l.StartsWith("t="));
-		Assert.Contains("state=GAME_LOOP_RENDER_GAME_LOOP", sLast);
-		Assert.Contains("daddy=DADDY_CHASE", sLast);
-		float fZ = float.Parse(sLast.Split(" z=")[1].Split(' ')[0], System.Globalization.CultureInfo.InvariantCulture);
-		Assert.InRange(fZ, 30f, 60f);
+		string sStart = "wait 20\nMouse0\nwait 5\nclick TapToPlay\n";
+		string sOut = Game.Example(sStart + "wait 12\n", Path.Combine(Game.sFolder, "Example.txt"));
+		Assert.Contains("scene=MainMenu", sOut);
+		Assert.Contains("daddy=DADDY_CHASE", sOut);
+		string sLast = LastStatus(sOut);
+		Assert.Contains("state=GAME_LOOP_RENDER_GAME_LOOP scene=Level_01", sLast);
+		Assert.Contains("life=0 daddy=DADDY_CAPTURE", sLast);
+		Assert.DoesNotContain("coins=0", sLast);
+		Assert.Contains("panels: ResultsPanel\n", sOut);
+
+		string sJump = Game.Example(sStart + "wait 6.7\nUpArrow\nwait 12\n", Path.Combine(Game.sFolder, "ExampleJump.txt"));
+		Assert.NotEqual(sLast.Split(" z=")[1].Split(' ')[0], LastStatus(sJump).Split(" z=")[1].Split(' ')[0]);
 	}
 }

@@ -17,7 +17,7 @@ public class RunTests
 	[Fact]
 	public void TapToPlayBringsTheFatherWhoStartlesThePlayerAndChasesHimThenComesBack()
 	{
-		Game.Level();
+		Game.EmptyLevel();
 		Assert.Equal("Girl_Idle", GameObject.Find("DaddyDaughter(Clone)").animation.playing);
 		Game.Click("TapToPlay");
 		Assert.False(GameObject.Find("MenuPanel") != null);
@@ -130,14 +130,11 @@ public class RunTests
 	{
 		ProFile.str_PlayerData.CoinXTimeBoost = 0;
 		Game.Run();
-		GameObject coin = Game.Pool(enumItemId.ITEMS_COIN, 5);
+		GameObject coin = Game.Place(enumItemId.ITEMS_COIN, 5, 12f);
 		Quaternion qStart = coin.transform.rotation;
-		Game.Touch(GameObject.Find("CoinTrigger"), coin);
-		Engine.Run(0.2f);
-		Assert.True(coin.transform.rotation != qStart);
-		Game.Touch(Player, coin);
+		RunUntil(() => coin.transform.rotation != qStart, 0.5f);
+		RunUntil(() => !coin.activeSelf, 2f);
 		Assert.Equal(1, Attribute.coin);
-		Assert.False(coin.activeSelf);
 		Assert.True(coin.transform.rotation == qStart);
 
 		Game.Touch(Player, Game.Pool(enumItemId.BONUS_2X_COINS));
@@ -161,25 +158,29 @@ public class RunTests
 		GameObject camera = Attribute.m_Camera;
 		Vector3 vCamera = camera.transform.localPosition;
 		Controller.instace.Sprint(20f, 1f);
-		GameObject barrier = Game.Pool(enumItemId.ITEMS_ROAD_BARRIER_LOW);
-		Game.Touch(Player, barrier);
+		GameObject barrier = Game.Place(enumItemId.ITEMS_ROAD_BARRIER_LOW, 0, 3f);
+		RunUntil(() => !barrier.activeSelf, 0.5f);
 		Assert.Equal(3, Attribute.life);
-		Assert.False(barrier.activeSelf);
 		Engine.Run(1.1f);
 		Assert.Equal(vCamera, camera.transform.localPosition);
 		Assert.Equal(0f, Controller.instace.timeSprint);
 
-		Game.Touch(Player, barrier);
-		Assert.Equal(2, Attribute.life);
+		Game.Place(enumItemId.ITEMS_ROAD_BARRIER_LOW, 0, 3f);
+		RunUntil(() => Attribute.life == 2, 0.5f);
 		Engine.Frame();
 		Assert.True(camera.transform.localPosition != vCamera);
 		Engine.Run(0.5f);
 		Assert.Equal(vCamera, camera.transform.localPosition);
+		Assert.Equal(2, Attribute.life);
 
 		Game.Key(KeyCode.DownArrow);
-		Engine.Frame();
-		Game.Touch(Player, Game.Pool(enumItemId.ITEMS_ROAD_BARRIER_HIGH));
+		GameObject high = Game.Place(enumItemId.ITEMS_ROAD_BARRIER_HIGH, 0, 2f);
+		Engine.Run(0.5f);
+		Assert.True(Player.transform.position.z > high.transform.position.z);
 		Assert.Equal(2, Attribute.life);
+		Game.Place(enumItemId.ITEMS_ROAD_BARRIER_HIGH, 1, 3f);
+		Engine.Run(1f);
+		Assert.Equal(1, Attribute.life);
 	}
 
 	[Fact]
@@ -208,9 +209,8 @@ public class RunTests
 	{
 		Game.Run();
 		Controller.instace.Magnet(5f);
-		GameObject coin = Game.Pool(enumItemId.ITEMS_COIN, 3);
-		coin.transform.position = Player.transform.position + new Vector3(2f, 0f, 6f);
-		Game.Touch(GameObject.Find("MagnetTrigger"), coin);
+		GameObject coin = Game.Place(enumItemId.ITEMS_COIN, 3, 6f);
+		coin.transform.position += new Vector3(2f, 0f, 0f);
 		Engine.Run(1f);
 		Assert.Equal(1, Attribute.coin);
 		Assert.False(coin.activeSelf);

@@ -1,5 +1,6 @@
 // Small replacement for the NGUI widgets that the scripts call (UILabel, UISprite, UISlider,
 // UIToggle, NGUITools), not NGUI itself: each keeps the values the scripts set; nothing is drawn.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UILabel : MonoBehaviour
@@ -12,39 +13,26 @@ public class UILabel : MonoBehaviour
 
 public class UISprite : MonoBehaviour { }
 
-/// <summary>A change of value tells the script on the same object through OnValueChange.</summary>
-public class UISlider : MonoBehaviour
+/// <summary>A widget whose change of value tells the script on the same object through OnValueChange.</summary>
+public class UIValue<T> : MonoBehaviour
 {
-	float m_Value;
+	T m_Value;
 
-	public float value
+	public T value
 	{
 		get { return m_Value; }
 		set
 		{
-			if (m_Value == value) return;
+			if (EqualityComparer<T>.Default.Equals(m_Value, value)) return;
 			m_Value = value;
 			SendMessage("OnValueChange");
 		}
 	}
 }
 
-/// <summary>A change of value tells the script on the same object through OnValueChange.</summary>
-public class UIToggle : MonoBehaviour
-{
-	bool m_Value;
+public class UISlider : UIValue<float> { }
 
-	public bool value
-	{
-		get { return m_Value; }
-		set
-		{
-			if (m_Value == value) return;
-			m_Value = value;
-			SendMessage("OnValueChange");
-		}
-	}
-}
+public class UIToggle : UIValue<bool> { }
 
 public static class NGUITools
 {

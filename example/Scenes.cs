@@ -240,7 +240,6 @@ public static class Scenes
 		gameBar.DoubleJumpBar = gameBar.DoubleJump.AddComponent<UISlider>();
 		GameObject newSpeed = Engine.Asset(Make("TextNewSpeedScores"));
 		newSpeed.AddComponent<UILabel>().text = "New speed record";
-		Make("HudEventTexts").AddComponent<HudEventTexts>().TextNewSpeedScores = newSpeed;
 
 		// The panels.
 		GameObject menu = Panel("MenuPanel", true);
@@ -255,6 +254,8 @@ public static class Scenes
 		GameObject characters = Panel("CharactersPanel", false);
 		GameObject moonShine = Panel("MoonShinePanel", false);
 		attribute.m_ContinuePanel = continuePanel;
+		// The speed-record popup belongs to the HUD: it runs only while the HUD panel is shown.
+		Make("HudEventTexts", hud).AddComponent<HudEventTexts>().TextNewSpeedScores = newSpeed;
 
 		NGUI_TapToPlay tapToPlay = Button<NGUI_TapToPlay>("TapToPlay", menu);
 		tapToPlay.CloseMenuPanel = menu;

@@ -14,9 +14,9 @@ public class NGUI_CountDown : MonoBehaviour {
 	int					iTime;
 	
 	
-	void Start()
+	void OnEnable()
 	{
-	    // Shows 3, 2, 1, 0 one second apart. The panels switch after about 4 seconds.
+	    // Each time the panel is shown: 3, 2, 1, 0 one second apart. The panels switch after about 4 seconds.
 	    TimeLabel.text    = "3";
 	    fTimeCountur      = 0.0f;
 	    iTime             = 3;
@@ -39,10 +39,6 @@ public class NGUI_CountDown : MonoBehaviour {
 			
 			if(iTime < 0)
 			{
-				
-				// Resets to 3 because Start does not run again when the panel is reactivated.
-				iTime = 3;
-			    TimeLabel.text    = "3";
 				
 			    NGUITools.SetActive(ClosePanel,false);
 			    NGUITools.SetActive(OpenPanel,true);

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player loop, not Unity itself. The host (the example or a test)
-// registers scene builders and steps frames. A frame runs Start, Update, the trigger step,
-// coroutines, animations, OnGUI and the Destroys that are due; Application.LoadLevel takes effect
-// at its end.
+// registers scene builders and steps frames. Awake and OnEnable run as an object becomes active.
+// A frame runs Start, Update, the trigger step, coroutines, animations, OnGUI and the Destroys
+// that are due; Application.LoadLevel takes effect at its end.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -175,7 +175,7 @@ namespace UnityEngine
 					foreach (Component c in g.components)
 						if (c is MonoBehaviour mb) mb.StopAllCoroutines();
 			}
-			else if (iBuildDepth == 0 && go.isLive) AwakeAll(tree);
+			else if (iBuildDepth == 0 && go.isLive) AwakeAll(tree, true);
 		}
 
 		static void Collect(GameObject go, List<GameObject> tree)
@@ -184,18 +184,23 @@ namespace UnityEngine
 			foreach (Transform child in go.transform.children) Collect(child.gameObject, tree);
 		}
 
-		static void AwakeAll(List<GameObject> list)
+		static void AwakeAll(List<GameObject> list, bool bActivated = false)
 		{
 			foreach (GameObject go in list)
 				if (go.activeInHierarchy)
 					foreach (Component c in go.components.ToArray())
-						if (c is MonoBehaviour mb && !mb.awoken) Awake(mb);
+						if (c is MonoBehaviour mb && (bActivated || !mb.awoken)) Awake(mb);
 		}
 
+		/// <summary>Awake once, when the script is first active; OnEnable each time it becomes active.</summary>
 		static void Awake(MonoBehaviour mb)
 		{
-			mb.awoken = true;
-			Call(mb, "Awake", null);
+			if (!mb.awoken)
+			{
+				mb.awoken = true;
+				Call(mb, "Awake", null);
+			}
+			if (mb.enabled) Call(mb, "OnEnable", null);
 		}
 
 		internal static void Resume(Coroutine co)

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's object model (Object, GameObject, Component, Behaviour,
 // MonoBehaviour, Transform), not Unity itself: objects live in memory and Engine.cs runs their
-// messages (Awake, Start, Update, OnGUI, OnDestroy) the way the engine would. No rendering.
+// messages (Awake, OnEnable, Start, Update, OnGUI, OnDestroy) the way the engine would. No rendering.
 using System;
 using System.Collections;
 using System.Collections.Generic;

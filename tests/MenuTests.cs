@@ -25,6 +25,19 @@ public class MenuTests
 		Assert.Null(GameObject.Find("CountDownPanel"));
 		Assert.NotNull(GameObject.Find("HudPanel"));
 
+		// A count-down cut short, here by a game over whose results close every panel, starts at 3 again.
+		Game.Click("PauseButton");
+		Game.Click("ContinueButton");
+		Game.Place(enumItemId.ITEMS_STRAW_PACK, 0, 2f);
+		Engine.Run(3.5f);
+		Assert.NotNull(GameObject.Find("ResultsPanel"));
+		Game.Click("RestartButton");
+		Game.Click("PauseButton");
+		Game.Click("ContinueButton");
+		Assert.Equal("3", Label("CountDownTime").text);
+		Engine.Run(4.1f);
+		Assert.NotNull(GameObject.Find("HudPanel"));
+
 		Game.Click("PauseButton");
 		Game.Click("PauseMenuButton");
 		Assert.Equal(1f, Time.timeScale);

@@ -230,8 +230,16 @@ public class RunTests
 	}
 
 	[Fact]
-	public void NewSpeedRecordPopsUpOncePerRunForTwoSeconds()
+	public void NewSpeedRecordPopsUpOncePerRunForTwoSecondsAndNotInTheMenu()
 	{
+		// A new profile's record, 0.0, is beaten at once: the popup waits for the HUD of the run.
+		ProFile.str_PlayerData.iSpeedScoress = 0;
+		Game.EmptyLevel();
+		Engine.Run(1f);
+		Assert.Null(GameObject.Find("TextNewSpeedScores(Clone)"));
+		Game.Click("TapToPlay");
+		Assert.NotNull(GameObject.Find("TextNewSpeedScores(Clone)"));
+
 		ProFile.str_PlayerData.iSpeedScoress = 72;
 		Game.Run();
 		Assert.Equal("7.2", GameBarManager.instance.SpeedScores.text);

@@ -77,11 +77,10 @@ public class EnvironManager : MonoBehaviour {
             }
             int iSeek=0;
             RemoveLandPatch(str_CurentLandPatch.iNearLandPatch);
-            // Removal has already happened, so the near and far indices now name the two live
-            // tiles. The pick is among iNumLandPatch-1 slots (indices 1 and up) minus those two,
-            // so Random.Range's exclusive upper bound of iNumLandPatch-2 gives one slot per
-            // candidate.
-            int iFree=Random.Range(0,iNumLandPatch-2);
+            // The near index still names the tile just removed. The pick is among iNumLandPatch-1
+            // slots (indices 1 and up) minus the near and far ones, so Random.Range's exclusive
+            // upper bound of iNumLandPatch-3 gives one draw value per candidate.
+            int iFree=Random.Range(0,iNumLandPatch-3);
             // Index 0 is never recycled by this loop. A slot counts toward iSeek only when it is
             // neither the near nor the far tile, so iFree indexes the free slots in order.
             for(i=1;i<iNumLandPatch;i++){
@@ -464,7 +463,7 @@ public class EnvironManager : MonoBehaviour {
             iNumSetItems-=iGridPlace;
             str_ItemsGrid.iNumItemInLine=iNumSetItems/mItemCatalog[iItemId].iTakenPlace;
             str_ItemsGrid.iNumItemInLine++;
-            if(iNumSetItems<iGridPlace){
+            if(iNumSetItems<0){
                 str_ItemsGrid.iNumItemInLine=0;
                 str_ItemsGrid.en_CurFillItem=enumItemId.ITEMS_COIN;
             }

@@ -217,9 +217,12 @@ public class Music : MonoBehaviour {
 
 		if (en_MusikNextType != enumMusikType.MUSIK_NULL){
 			str_MusikState.iUseNextMusik = 1;
-			// This overwrites the next type set above, so with a second track an immediate switch
-			// goes to that second track.
-			str_MusikState.en_NextMusikType = en_MusikNextType;
+			// While a change to the first track is pending, RelodMusic makes the current type the
+			// next one, so the second track is kept there until the swap.
+			if (str_MusikState.en_MusikState == enumMusikState.MUSIK_UPDATE_STATE_FADE_TO_CHANGE)
+				str_MusikState.en_CurentMusikType = en_MusikNextType;
+			else
+				str_MusikState.en_NextMusikType = en_MusikNextType;
 				
 			str_MusikState.fMusPlayTime[0] = 180.0f; 
 			str_MusikState.fMusPlayTime[1] = 60.0f; 

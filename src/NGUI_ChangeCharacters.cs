@@ -43,13 +43,18 @@ public class NGUI_ChangeCharacters : MonoBehaviour {
 		}
 		
 		
-		// Character 0 is always owned. Only index 1 has its ownership stored in the profile,
-		// through iCharacters_01, so every other index starts unowned on each Start.
+		// Character 0 is always owned. Indexes 1 and 2 have their ownership stored in the profile,
+		// through iCharacters_01 and iCharacters_02; any later index starts unowned on each Start.
 		iEnableCharacters[0]    = 1;
 		
 		if(ProFile.str_PlayerData.iCharacters_01 == 1)
 		{
 			iEnableCharacters[1]    = 1;
+		}
+		
+		if(iNumCharacters > 2 && ProFile.str_PlayerData.iCharacters_02 == 1)
+		{
+			iEnableCharacters[2]    = 1;
 		}
 		
 	
@@ -143,6 +148,9 @@ public class NGUI_ChangeCharacters : MonoBehaviour {
 			
 		if(iEnableCharacters[1] == 1)
 		{ ProFile.str_PlayerData.iCharacters_01    =1;}
+			
+		if(iCurentCharacters == 2)
+		{ ProFile.str_PlayerData.iCharacters_02    =1;}
 			
 		CostBlock.SetActive(false);
 		ProFile.str_PlayerData.iCurentCharacters = iCurentCharacters;

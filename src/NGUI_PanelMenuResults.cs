@@ -225,7 +225,7 @@ public class NGUI_PanelMenuResults : MonoBehaviour {
             }
 
             GameAttribute.gameAttribute.SaveGameAttribute();
-            iSaveData = 0;
+            iSaveData = 1;
             ProFile.str_PlayerData.iCoins += GameAttribute.gameAttribute.coin;
             ProFile.SaveCurentPlayer();
             ProFile.SaveProFile();

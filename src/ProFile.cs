@@ -357,7 +357,7 @@ public static class ProFile
 			// Fields are read positionally, so this sequence must match Ios_SaveProFile exactly:
 			// types, order and the per-slot loop. A short or older file throws on the first
 			// missing value.
-			BinaryReader r = new BinaryReader(File.Open(sCurentPat, FileMode.Open));
+			using BinaryReader r = new BinaryReader(File.Open(sCurentPat, FileMode.Open));
 			//--
 			str_ProFileData.iUseCurentProfile		= r.ReadInt32(); 
 			str_ProFileData.iCurentPlayer			= r.ReadInt32();
@@ -436,7 +436,7 @@ public static class ProFile
 
 			}
 			// This is refreshed before the reader is closed. If a read above throws, the reader
-			// stays open and the slot keeps its defaults.
+			// is still closed and the slot keeps its defaults.
 			LoadCurentPlayer();
 			r.Close();
 		}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Fades three splash planes in over 2 s, holds them, fades them out, then loads the main menu;
@@ -28,7 +29,7 @@ public class SplashScreen : MonoBehaviour {
 
 
 	// Use this for initialization
-    void Start()
+    IEnumerator Start()
     {
 		// Runs the text table and profile setup before anything else reads them.
 		GameText.InitGameText();
@@ -43,6 +44,8 @@ public class SplashScreen : MonoBehaviour {
 		// their scene material.
 		string sCurnetPath = "file://" + Application.dataPath + "/DATA/splash_01.jpg";
 		WWW Www = new WWW (sCurnetPath);
+		// The texture is read only once the load has finished; the fade-in runs meanwhile.
+		yield return Www;
 			
 		CurentGameObject.renderer.material.mainTexture = Www.texture;
 

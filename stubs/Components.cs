@@ -41,14 +41,20 @@ namespace UnityEngine
 	public class WWW
 	{
 		readonly string m_Url;
+		readonly int iStartFrame = Time.frameCount;
 
 		public WWW(string url) { m_Url = url; }
 
-		/// <summary>The file that a file:// address names, or null when there is none.</summary>
+		/// <summary>A load finishes in the frame after it began; a coroutine that yields it waits till then.</summary>
+		internal bool isDone { get { return Time.frameCount > iStartFrame; } }
+
+		/// <summary>The file that a file:// address names, or null when there is none; an empty
+		/// texture while the load has not finished.</summary>
 		public Texture2D texture
 		{
 			get
 			{
+				if (!isDone) return new Texture2D(0, 0);
 				string sPath = m_Url.StartsWith("file://") ? m_Url.Substring(7) : m_Url;
 				if (!File.Exists(sPath)) return null;
 				Texture2D tex = new Texture2D(0, 0);

@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's player loop, not Unity itself. The host (the example or a test)
 // registers scene builders and steps frames. Awake and OnEnable run as an object becomes active.
 // A frame runs Start, Update, the trigger step, coroutines, animations, OnGUI and the Destroys
-// that are due; Application.LoadLevel takes effect at its end.
+// that are due; Application.LoadLevel takes effect at its end. A coroutine that yields a WWW
+// resumes once its load has finished, a frame later.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -205,7 +206,7 @@ namespace UnityEngine
 
 		internal static void Resume(Coroutine co)
 		{
-			while (!co.done && Time.time >= co.fWaitUntil)
+			while (!co.done && Time.time >= co.fWaitUntil && (co.load == null || co.load.isDone))
 			{
 				if (co.owner.destroyed || !co.owner.gameObject.activeInHierarchy)
 				{
@@ -233,6 +234,7 @@ namespace UnityEngine
 					continue;
 				}
 				if (e.Current is WaitForSeconds wait) co.fWaitUntil = Time.time + wait.seconds;
+				co.load = e.Current as WWW;
 				return;
 			}
 		}
@@ -255,7 +257,11 @@ namespace UnityEngine
 				methods[key] = m;
 			}
 			if (m == null) return;
-			try { m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }); }
+			try
+			{
+				// A Start (or other message) written as a coroutine runs as one.
+				if (m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value }) is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
+			}
 			catch (TargetInvocationException ex) { Report(ex.InnerException); }
 		}
 

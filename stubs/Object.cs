@@ -172,6 +172,7 @@ namespace UnityEngine
 		internal readonly MonoBehaviour owner;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal float fWaitUntil;
+		internal WWW load;
 		internal readonly int iStartFrame = Time.frameCount;
 		internal bool done;
 

@@ -11,6 +11,7 @@ public class FlowTests
 		Game.Scene("SplashScreen");
 		Engine.Run(1f);
 		Assert.InRange(Plane(1).material.color.r, 0.4f, 0.6f);
+		Assert.NotNull(((Texture2D)Plane(1).material.mainTexture).bytes);
 		Engine.Run(1.1f);
 		Assert.Equal(Color.white, Plane(1).material.color);
 		Engine.Run(4.1f);

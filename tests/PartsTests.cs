@@ -52,6 +52,13 @@ public class PartsTests
 		Assert.Equal("MUSIK_THEME_2", Source.clip.name);
 		Engine.Run(4f);
 		Assert.Equal("MUSIK_THEME_1", Source.clip.name);
+
+		// Asked for while a track plays, the first track comes in and the second follows it.
+		Music.instance.PlayMusic(enumMusikType.MUSIK_MENU, enumMusikType.MUSIK_THEME_2);
+		Engine.Run(5f);
+		Assert.Equal("MUSIK_MENU", Source.clip.name);
+		Engine.Run(188f);
+		Assert.Equal("MUSIK_THEME_2", Source.clip.name);
 	}
 
 	[Fact]

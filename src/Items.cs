@@ -55,11 +55,11 @@ public class Items : MonoBehaviour {
 				default:
 				{
 					//if item's state is bonus
-						if((int)en_ItemType > 4 && (int)en_ItemType < 16){
+						if(en_ItemType > enumItemType.BonusStart && en_ItemType < enumItemType.BonusLast){
 							HitBonus();
 						}
 					//if item's state in extra
-						if((int)en_ItemType > 16){
+						if(en_ItemType > enumItemType.BonusLast){
 							HitExtraItems();
 						}
 				}

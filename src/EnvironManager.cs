@@ -15,7 +15,7 @@ public class EnvironManager : MonoBehaviour {
         public structItemsGrid(int iZeroInt){
             iFillComplite=iGridLine=jGrid=jGridTo=iZeroInt;
             iLineStartPoz=new int[3];
-            iItemStartFree=new int[14];
+            iItemStartFree=new int[(int)enumItemId.ITEMS_LAST];
             iBigItemsEnd=iLineEndPoz=0;
             iItemGrid=new int[3,80];
             en_CurFillItem=enumItemId.ITEMS_COIN;
@@ -186,15 +186,15 @@ public class EnvironManager : MonoBehaviour {
             m_LandPatch[i].transform.position=new Vector3(0f,0f,-200f);
         }
         // The barn's rope and sack are reset here because RemoveLandPatch does not restore them.
-        mItemCatalog[7].m_ItemArray[0].GetComponent<BarnBig>().ResetBarnRopeSack();
+        mItemCatalog[(int)enumItemId.ITEMS_AMBAR].m_ItemArray[0].GetComponent<BarnBig>().ResetBarnRopeSack();
         RemoveLandPatch(str_CurentLandPatch.iFarLandPatch);
         RemoveLandPatch(str_CurentLandPatch.iNearLandPatch);
         SetDefaultLandPatch(1);
     }
     
     void FillItemCatalog(){
-        iBonusSet=new int[4,10];
-        int i,j,iCoinStart=15,iBonusStart=iCoinStart-1,iBonusEnd=25,iCurBonusSet=0,iCurNumBonusSet=0;
+        iBonusSet=new int[(int)enumBonusSet.BONUS_SET_LAST,10];
+        int i,j,iFirstBonus=(int)enumItemId.BONUS_2X_JUMP,iBonusStart=iFirstBonus-1,iBonusEnd=(int)enumItemId.BONUS_LAST,iCurBonusSet=0,iCurNumBonusSet=0;
         iBonusAppFrom=30;
         iBonusAppTo=60;
         iBonusAppearance=Random.Range(iBonusAppFrom,iBonusAppTo);
@@ -247,7 +247,7 @@ public class EnvironManager : MonoBehaviour {
             str_ItemsGrid.iItemGrid[1,i]=0;
             str_ItemsGrid.iItemGrid[2,i]=0;
         }
-        for(i=0;i<14;i++){
+        for(i=0;i<(int)enumItemId.ITEMS_LAST;i++){
             str_ItemsGrid.iItemStartFree[i]=0;
         }
         str_ItemsGrid.en_LastItemInLine[0]=enumItemId.ITEMS_BLANK;
@@ -283,22 +283,22 @@ public class EnvironManager : MonoBehaviour {
         }
         // Canyon and barn are single-instance pieces. Slot 0 being unlinked (0) means they are not
         // already on another live tile.
-        if(str_CurentLandPatch.iCurentLandPatch==9&&mItemCatalog[31].iLinkLandPatch[0]==0){
+        if(str_CurentLandPatch.iCurentLandPatch==9&&mItemCatalog[(int)enumItemId.CANYON_SCAFFOLD_HIGH].iLinkLandPatch[0]==0){
             FillCanyon();
         }
         if(str_CurentLandPatch.iCurentLandPatch==3||str_CurentLandPatch.iCurentLandPatch==4){
             if(iRandNum>0){
                 if(iRandNum==1){
-                    if(mItemCatalog[7].iLinkLandPatch[0]==0){
-                        mItemCatalog[7].iLinkLandPatch[0]=str_CurentLandPatch.iCurentLandPatch;
+                    if(mItemCatalog[(int)enumItemId.ITEMS_AMBAR].iLinkLandPatch[0]==0){
+                        mItemCatalog[(int)enumItemId.ITEMS_AMBAR].iLinkLandPatch[0]=str_CurentLandPatch.iCurentLandPatch;
                         FillAmbar();
                     }
                 }
                 else{
                     int iRandAmbar=Random.Range(0,2);
                     if(iRandAmbar==0){
-                        if(mItemCatalog[7].iLinkLandPatch[0]==0){
-                            mItemCatalog[7].iLinkLandPatch[0]=str_CurentLandPatch.iCurentLandPatch;
+                        if(mItemCatalog[(int)enumItemId.ITEMS_AMBAR].iLinkLandPatch[0]==0){
+                            mItemCatalog[(int)enumItemId.ITEMS_AMBAR].iLinkLandPatch[0]=str_CurentLandPatch.iCurentLandPatch;
                                 FillAmbar();
                         }
                     }
@@ -307,7 +307,7 @@ public class EnvironManager : MonoBehaviour {
                         // The shed also needs at least nine tiles passed, on top of a free
                         // instance.
                         if(iCurentSheg!=-1&&str_CurentLandPatch.iLandPatchCounter>8){
-                            mItemCatalog[9].iLinkLandPatch[iCurentSheg]=str_CurentLandPatch.iCurentLandPatch;
+                            mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG_FULL].iLinkLandPatch[iCurentSheg]=str_CurentLandPatch.iCurentLandPatch;
                             FillShed(iCurentSheg);
                         }
                     }
@@ -544,8 +544,8 @@ public class EnvironManager : MonoBehaviour {
             }
             if(iRand<95){
                 en_SetType=enumBonusSet.BONUS_SET_ITEM_COLLECT;
-                // The item-collect set can pick the next device part, at catalog index 26 plus the
-                // parts owned, while fewer than 5 are owned. A part already on a tile falls back
+                // The item-collect set can pick the next device part, at catalog index EXTRA_MOONSHINE_01
+                // plus the parts owned, while fewer than 5 are owned. A part already on a tile falls back
                 // to a random set member.
                 if(ProFile.str_PlayerData.iMooShineDeviceParts<5){
                     iNumSelect=1;
@@ -554,7 +554,7 @@ public class EnvironManager : MonoBehaviour {
                     int iFindBonus=0;
                     iFindBonus=Random.Range(0,10);
                     if(iFindBonus==1){
-                        iRandId=26+ProFile.str_PlayerData.iMooShineDeviceParts;
+                        iRandId=(int)enumItemId.EXTRA_MOONSHINE_01+ProFile.str_PlayerData.iMooShineDeviceParts;
                         if(mItemCatalog[iRandId].iLinkLandPatch[0]!=0){
                             iNumSelect=0;
                         }
@@ -600,11 +600,11 @@ public class EnvironManager : MonoBehaviour {
         // below if the line would run past the tile end.
         int iInNum=Random.Range(2,mItemCatalog[iItemId].iMaxSatInLine);
         iItemId=(int)mItemCatalog[(int)str_ItemsGrid.en_CurFillItem].en_LineSatId;
-        float iPlace=(mItemCatalog[iItemId].iTakenPlace+1)*iInNum;
-        int iLineFin=iLineStart+(int)iPlace;
+        float fPlace=(mItemCatalog[iItemId].iTakenPlace+1)*iInNum;
+        int iLineFin=iLineStart+(int)fPlace;
         if(iLineFin>str_ItemsGrid.jGridTo){
-            iPlace=str_ItemsGrid.jGridTo-iLineStart;
-            iInNum=(int)iPlace/(mItemCatalog[iItemId].iTakenPlace+1);
+            fPlace=str_ItemsGrid.jGridTo-iLineStart;
+            iInNum=(int)fPlace/(mItemCatalog[iItemId].iTakenPlace+1);
         }
         // Satellites go on the same lane or a neighbour, clamped to 0..2. A neighbour that is
         // already filled further ahead is rejected in favour of the current lane.
@@ -626,23 +626,23 @@ public class EnvironManager : MonoBehaviour {
         fItemPoz+=iLineStart+fItemPositionZ;
         // The chosen lane's start is set from the current lane's start, which can move a neighbour
         // lane backwards.
-        str_ItemsGrid.iLineStartPoz[iTempIndex]=iLineStart+(int)iPlace;
+        str_ItemsGrid.iLineStartPoz[iTempIndex]=iLineStart+(int)fPlace;
         SetItems(iInNum,iTempIndex,fItemPoz,fItemPositionZ,0f);
-        // Item 11's satellites may be capped, after tile 16 with a one-in-three chance, by a short
-        // scaffold. It is placed only if it ends before the tile edge.
-        if(iInNum!=0&&iItemId==11){
+        // Short-scaffold satellites may be capped, after tile 16 with a one-in-three chance, by a
+        // second short scaffold. It is placed only if it ends before the tile edge.
+        if(iInNum!=0&&iItemId==(int)enumItemId.ITEMS_SCAFFOLD_SHOT){
             iItemId=(int)enumItemId.ITEMS_SCAFFOLD_SHOT_2;
             i=Random.Range(0,3);
             if(str_CurentLandPatch.iLandPatchCounter>16&&i==1){
-                fItemPoz+=iPlace;
+                fItemPoz+=fPlace;
                 fItemPoz+=mItemCatalog[iItemId].iTakenPlace;
                 iLineStart=str_ItemsGrid.iLineStartPoz[iTempIndex];
-                iPlace=mItemCatalog[iItemId].iTakenPlace+mItemCatalog[iItemId].iInPlace;
-                iLineFin=iLineStart+(int)iPlace;
+                fPlace=mItemCatalog[iItemId].iTakenPlace+mItemCatalog[iItemId].iInPlace;
+                iLineFin=iLineStart+(int)fPlace;
                 if(iLineFin<str_ItemsGrid.jGridTo){
                     str_ItemsGrid.en_CurFillItem=(enumItemId)iItemId;
                     SetItems(1,iTempIndex,fItemPoz,fItemPositionZ,0f);
-                    str_ItemsGrid.iLineStartPoz[iTempIndex]+=(int)iPlace;
+                    str_ItemsGrid.iLineStartPoz[iTempIndex]+=(int)fPlace;
                 }
             }
         }
@@ -676,7 +676,7 @@ public class EnvironManager : MonoBehaviour {
     
     void FillAmbar(){
         int i;
-        int iStartPosition=mItemCatalog[7].iTakenPlace;
+        int iStartPosition=mItemCatalog[(int)enumItemId.ITEMS_AMBAR].iTakenPlace;
         // The barn blocks the start of the tile. All three lanes begin after its length plus a
         // 6-unit gap.
         str_ItemsGrid.iLineStartPoz[0]=iStartPosition+6;
@@ -687,9 +687,9 @@ public class EnvironManager : MonoBehaviour {
         float fItemPositionY=0f;
         float fItemPositionZ=0f;
         float fItemPoz=fLandPatchStep*str_CurentLandPatch.iLandPatchCounter;
-        float fBonusHeight=mItemCatalog[3].fItemHeight;
+        float fBonusHeight=mItemCatalog[(int)enumItemId.ITEMS_STRAW_PACK].fItemHeight;
         SetOneItems(enumItemId.ITEMS_AMBAR,0,fItemPositionX,fItemPositionY,fItemPoz+10f);
-        mItemCatalog[7].m_ItemArray[0].GetComponent<BarnBig>().SetBarnRopeSack();
+        mItemCatalog[(int)enumItemId.ITEMS_AMBAR].m_ItemArray[0].GetComponent<BarnBig>().SetBarnRopeSack();
         //***Bonus on AmbarGate
         SetBonus(2,new Vector3(fItemPositionX,fBonusHeight+10f,fItemPoz+10f));
         //***Coin Gate
@@ -707,7 +707,7 @@ public class EnvironManager : MonoBehaviour {
     
     void FillCanyon(){
         int i,j;
-        int iStartPosition=mItemCatalog[31].iTakenPlace;
+        int iStartPosition=mItemCatalog[(int)enumItemId.CANYON_SCAFFOLD_HIGH].iTakenPlace;
         str_ItemsGrid.iLineStartPoz[0]=iStartPosition+6;
         // Lane 0 is always pushed past the canyon start, plus one random lane, which may again be
         // lane 0.
@@ -765,7 +765,7 @@ public class EnvironManager : MonoBehaviour {
     }
     
     void FillShed(int iCurentSheg){
-        int iStartPosition=mItemCatalog[9].iTakenPlace+mItemCatalog[9].iInPlace+mItemCatalog[9].iOutPlace;
+        int iStartPosition=mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG_FULL].iTakenPlace+mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG_FULL].iInPlace+mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG_FULL].iOutPlace;
         str_ItemsGrid.iLineStartPoz[0]=iStartPosition;
         str_ItemsGrid.iLineStartPoz[1]=iStartPosition;
         str_ItemsGrid.iLineStartPoz[2]=iStartPosition;
@@ -776,12 +776,12 @@ public class EnvironManager : MonoBehaviour {
         float fItemPositionY=0f;
         //***BigSheg
         float fItemPoz=fLandPatchStep*str_CurentLandPatch.iLandPatchCounter;
-        float fBonusHeight=mItemCatalog[9].fItemHeight;
-        fItemPoz+=mItemCatalog[9].iInPlace;
+        float fBonusHeight=mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG_FULL].fItemHeight;
+        fItemPoz+=mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG_FULL].iInPlace;
         SetOneItems(enumItemId.ITEMS_SHED_BIG_FULL,iCurentSheg,fItemPositionX,fItemPositionY,fItemPoz);
         fItemPoz+=5f;
         // Before tile 14 the shed gets a single bonus. After that, up to two small sheds follow
-        // it, each pushing all lanes back by the length of catalog entry 13.
+        // it, each pushing all lanes back by its length.
         if(str_CurentLandPatch.iLandPatchCounter<14){
             SetBonus(1,new Vector3(fItemPositionX,fBonusHeight,fItemPoz));
         }
@@ -797,10 +797,10 @@ public class EnvironManager : MonoBehaviour {
                     fItemPositionX=1f*i;
                     fItemPoz+=2f;
                     SetOneItems(enumItemId.ITEMS_SHED_BIG,iCurentStared,fItemPositionX,fItemPositionY,fItemPoz);
-                    str_ItemsGrid.iLineStartPoz[0]+=mItemCatalog[13].iTakenPlace;
-                    str_ItemsGrid.iLineStartPoz[1]+=mItemCatalog[13].iTakenPlace;
-                    str_ItemsGrid.iLineStartPoz[2]+=mItemCatalog[13].iTakenPlace;
-                    fItemPoz+=mItemCatalog[13].iTakenPlace;
+                    str_ItemsGrid.iLineStartPoz[0]+=mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG].iTakenPlace;
+                    str_ItemsGrid.iLineStartPoz[1]+=mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG].iTakenPlace;
+                    str_ItemsGrid.iLineStartPoz[2]+=mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG].iTakenPlace;
+                    fItemPoz+=mItemCatalog[(int)enumItemId.ITEMS_SHED_BIG].iTakenPlace;
                 }
             }
             SetBonus(1,new Vector3(fItemPositionX,fBonusHeight,fItemPoz-5f));

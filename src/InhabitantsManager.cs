@@ -87,7 +87,6 @@ public class InhabitantsManager : MonoBehaviour {
                             QuickStart.QuickStart();
                             f_DaddyDelay = 0.0f;
                             iQuickStart = 0;
-                            f_DaddyDelay = 0.0f;
                         }
                     }
                     if (iQuickStart == 2)

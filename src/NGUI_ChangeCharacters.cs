@@ -35,7 +35,7 @@ public class NGUI_ChangeCharacters : MonoBehaviour {
 	
 	    iNumCharacters		    =	m_NGUI_Characterslist.Length;
 		// Needs at least two entries, because index 1 is read directly.
-		iEnableCharacters	    =	(new int[iNumCharacters]);
+		iEnableCharacters	    =	new int[iNumCharacters];
 		for(int i=0;i<iNumCharacters;i++)
 		{
 		    iEnableCharacters[i] = 0;

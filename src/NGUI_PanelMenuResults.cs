@@ -63,7 +63,7 @@ public class NGUI_PanelMenuResults : MonoBehaviour {
 
             case 1:
                 fCoinIteratorTime += Time.deltaTime;
-                if (fCoinIteratorTime > (0.05))
+                if (fCoinIteratorTime > 0.05)
                 {
                     fCoinIteratorTime = 0f;
                     iCurentCoin += iCoinIterator;
@@ -85,7 +85,7 @@ public class NGUI_PanelMenuResults : MonoBehaviour {
                             ProFile.str_PlayerData.iScoress = iCurentScore;
                             GameAttribute.gameAttribute.SaveGameAttribute();
                             TopScoreLabel.fontSize = 52;
-                            fTopScoreFontSize = (float)TopScoreLabel.fontSize;
+                            fTopScoreFontSize = TopScoreLabel.fontSize;
                             TopScoreLabel.text = ProFile.str_PlayerData.iScoress.ToString();
 
                             NewTopScoreLabel.fontSize = 92;

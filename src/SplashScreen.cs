@@ -23,7 +23,6 @@ public class SplashScreen : MonoBehaviour {
 
 	private enum_SplashScreenState en_SplashScreenState;
 	private float fFadeTime = 0f;
-	private float fCurentFloat;
 	private GameObject CurentGameObject;
 
 
@@ -67,8 +66,7 @@ public class SplashScreen : MonoBehaviour {
 		case enum_SplashScreenState.SPLASH_STATE_FAZA_01:
 
 			// Half of deltaTime per frame makes the fade-in from black take 2 s.
-			fCurentFloat = Time.deltaTime * 0.5f;
-			fFadeTime += fCurentFloat;
+			fFadeTime += Time.deltaTime * 0.5f;
 
 			if (fFadeTime > 1)
 			{
@@ -122,8 +120,7 @@ public class SplashScreen : MonoBehaviour {
 			break;
 		case enum_SplashScreenState.SPLASH_STATE_FAZA_04:
 			
-			fCurentFloat = Time.deltaTime * 0.5f;
-			fFadeTime += fCurentFloat;
+			fFadeTime += Time.deltaTime * 0.5f;
 			
 			if (fFadeTime > 1)
 			{
@@ -172,8 +169,7 @@ public class SplashScreen : MonoBehaviour {
 			break;		
 		case enum_SplashScreenState.SPLASH_STATE_FAZA_07:
 			
-			fCurentFloat = Time.deltaTime * 0.5f;
-			fFadeTime += fCurentFloat;
+			fFadeTime += Time.deltaTime * 0.5f;
 			
 			if (fFadeTime > 1)
 			{

@@ -12,7 +12,6 @@ public class StrawRoll : MonoBehaviour
 
 	void Start()
 	{
-		vCurentPos  =  new Vector3(0,0,0);	
 		vCurentPos  =  transform.position;
 	}
 	
@@ -31,7 +30,6 @@ public class StrawRoll : MonoBehaviour
 	/// </summary>
 	public void MoveEnable()
 	{
-	    vCurentPos         =  new Vector3(0,0,0);	
 	   	vCurentPos         =  transform.position;
 		iMoveEnable        = 1;
 	}

@@ -544,9 +544,9 @@ public class EnvironManager : MonoBehaviour {
             }
             if(iRand<95){
                 en_SetType=enumBonusSet.BONUS_SET_ITEM_COLLECT;
-                // The item-collect set can pick the next device part, at catalog index EXTRA_MOONSHINE_01
-                // plus the parts owned, while fewer than 5 are owned. A part already on a tile falls back
-                // to a random set member.
+                // The item-collect set can pick the next device part, at catalog index
+                // EXTRA_MOONSHINE_01 plus the parts owned, while fewer than 5 are owned. A part
+                // already on a tile falls back to a random set member.
                 if(ProFile.str_PlayerData.iMooShineDeviceParts<5){
                     iNumSelect=1;
                 }
